@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class ButtonNext : MonoBehaviour {
+	public GameObject parentWindow;
+	public GameObject nextWindow;
+	
+	void OnClick() {
+		// Only a window whose name contains "WindowPreClose" acts as a resume: it clears the
+		// pre-close state and restores normal time.
+		if (parentWindow.name.Contains("WindowPreClose")) {
+			GoogleAnalytics.instance.LogEvent("Backpage button click", "No (Resume)");
+			Destroy(parentWindow);
+			
+			Singleton<GameManager>.Instance.setPreClose(false);
+			
+			AdMobAndroid.hideBanner(false);
+			
+			if (GameObject.Find("rotatingTractor")) {
+				GameObject.Find("body_main").renderer.enabled = true;
+				GameObject.Find("wheel_back_left").renderer.enabled = true;
+				GameObject.Find("wheel_back_right").renderer.enabled = true;
+				GameObject.Find("wheel_front_left").renderer.enabled = true;
+				GameObject.Find("wheel_front_right").renderer.enabled = true;
+			}
+			
+			Time.timeScale = 1f;
+			
+		} else {
+			Instantiate(nextWindow);
+			Destroy(parentWindow);
+		}
+	}
+}
