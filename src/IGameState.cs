@@ -1,0 +1,6 @@
+public interface IGameState {
+	void Initialize(int index);
+	void OnEnter();
+	void OnExit();
+	void Update();
+}

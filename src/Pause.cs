@@ -1,0 +1,13 @@
+public class Pause : IGameState {
+	public void Initialize(int index) {
+	}
+
+	public void OnEnter() {
+	}
+
+	public void OnExit() {
+	}
+
+	public void Update() {
+	}
+}
