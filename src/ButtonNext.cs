@@ -16,11 +16,11 @@ public class ButtonNext : MonoBehaviour {
 			AdMobAndroid.hideBanner(false);
 			
 			if (GameObject.Find("rotatingTractor")) {
-				GameObject.Find("body_main").renderer.enabled = true;
-				GameObject.Find("wheel_back_left").renderer.enabled = true;
-				GameObject.Find("wheel_back_right").renderer.enabled = true;
-				GameObject.Find("wheel_front_left").renderer.enabled = true;
-				GameObject.Find("wheel_front_right").renderer.enabled = true;
+				GameObject.Find("body").renderer.enabled = true;
+				GameObject.Find("Whl RL").renderer.enabled = true;
+				GameObject.Find("Whl RR").renderer.enabled = true;
+				GameObject.Find("Whl FL").renderer.enabled = true;
+				GameObject.Find("Whl FR").renderer.enabled = true;
 			}
 			
 			Time.timeScale = 1f;
