@@ -41,6 +41,7 @@ public class MovePerson : MonoBehaviour {
 				transform.gameObject.SetActive(false);
 				transform.parent = null;
 				state = "done";
+				Singleton<GameManager>.Instance.SetCurrentLevel(Singleton<GameManager>.Instance.GetCurrentLevel() - 1);
 			}
 		}
 	}
