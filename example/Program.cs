@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public static class Program {
@@ -140,7 +139,7 @@ public static class Program {
 		Transform t = g.transform;
 		Console.WriteLine("{0}: active {1}, position {2}, rotation {3}, parent {4}", g.name, g.activeInHierarchy, t.position, t.rotation, t.parent);
 		foreach (Component c in g.GetComponents(typeof(Component)).Skip(1)) {
-			var fields = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select(f => f.Name + "=" + (f.GetValue(c) is Array a ? string.Join(" ", a.Cast<object>()) : f.GetValue(c)));
+			var fields = c.GetType().GetFields().Where(f => !f.IsStatic && f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(UnityEngine.Object)).Select(f => f.Name + "=" + (f.GetValue(c) is Array a ? string.Join(" ", a.Cast<object>()) : f.GetValue(c)));
 			Console.WriteLine("  {0}: {1}", c.GetType().Name, string.Join(", ", fields));
 		}
 	}
