@@ -36,7 +36,7 @@ public abstract class GameTest {
 		Run("frames 5", "send Play OnClick", "frames 1", "send Start OnClick", "frames 5");
 	}
 
-	protected static void Deliver(int count) {
-		for (int i = 1; i <= count; i++) Run("send Person" + i + " setState pickup", "frames 300", "send Person" + i + " setState dropdown", "frames 200");
+	protected static void Deliver(int last, int first = 1) {
+		for (int i = first; i <= last; i++) Run("send Person" + i + " setState pickup", "frames 300", "send Person" + i + " setState dropdown", "frames 200");
 	}
 }
