@@ -24,8 +24,8 @@ namespace UnityEngine {
 			Host.Build(() => {
 				copy = Copy((GameObject)original, null, map);
 				copy.name += "(Clone)";
-				foreach (Object o in map.Values) {
-					for (Type t = o.GetType(); !(o is GameObject) && t != typeof(Object); t = t.BaseType) {
+				foreach (Object o in map.Values.Where(o => o is Component)) {
+					for (Type t = o.GetType(); t != typeof(Object); t = t.BaseType) {
 						foreach (var f in t.GetFields(Host.Declared)) {
 							object v = f.GetValue(o);
 							if (v is Object r && map.ContainsKey(r)) f.SetValue(o, map[r]);
