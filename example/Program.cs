@@ -145,7 +145,7 @@ public static class Program {
 	}
 
 	static void Print() {
-		StateManager states = Singleton<GameManager>.Instance.stateManager;
+		StateManager states = GameManager.Instance.stateManager;
 		var windows = Host.objects.Where(g => g.transform.parent == null && g.activeInHierarchy && (g.name.StartsWith("Window") || g.name.StartsWith("PopUp")));
 		var labels = UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Select(l => l + " \"" + ((UILabel)l).text + "\"");
 		Console.WriteLine("[{0}] timeScale {1}; windows: {2}; labels: {3}", states == null ? "-" : states.GetCurrentState().GetType().Name,

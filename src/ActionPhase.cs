@@ -14,7 +14,7 @@ public class ActionPhase : IGameState {
 	}
 
 	public void Update() {
-		GameManager game = Singleton<GameManager>.Instance;
+		GameManager game = GameManager.Instance;
 		if (game.GetCurrentTime() <= 0f) {
 			game.stateManager.PushState(game.gameStates.defeat);
 		} else if (game.GetCurrentLevel() <= 0) {

@@ -11,7 +11,7 @@ public class ButtonNext : MonoBehaviour {
 			GoogleAnalytics.instance.LogEvent("Backpage button click", "No (Resume)");
 			Destroy(parentWindow);
 			
-			Singleton<GameManager>.Instance.setPreClose(false);
+			GameManager.Instance.setPreClose(false);
 			
 			AdMobAndroid.hideBanner(false);
 			

@@ -6,13 +6,13 @@ public class ButtonNextLevel : MonoBehaviour {
 		
 		// At index 3 or above this returns to the menu; LoadLevel receives the current index
 		// unchanged.
-		if (Singleton<GameManager>.Instance.currentLevelIndex < 3)
+		if (GameManager.Instance.currentLevelIndex < 3)
 		{
-			Singleton<GameManager>.Instance.LoadLevel(Singleton<GameManager>.Instance.currentLevelIndex);
+			GameManager.Instance.LoadLevel(GameManager.Instance.currentLevelIndex);
 		}
 		else
 		{
-			Singleton<GameManager>.Instance.BackToMenu();
+			GameManager.Instance.BackToMenu();
 		}
 	}
 }

@@ -31,7 +31,7 @@ public class ButtonSound : MonoBehaviour {
 	/// </summary>
 	void OnClick() {
 		if(PlayerInfo.soundOn) {
-			Singleton<GameManager>.Instance.soundVolume = 0f;
+			GameManager.Instance.soundVolume = 0f;
 			NGUITools.soundVolume = 0f;
 			PlayerInfo.soundOn = false;
 			spriteOn.gameObject.SetActiveRecursively(false);
@@ -41,7 +41,7 @@ public class ButtonSound : MonoBehaviour {
 			sirenAS.mute = true;
 			
 		} else {
-			Singleton<GameManager>.Instance.soundVolume = 1f;
+			GameManager.Instance.soundVolume = 1f;
 			NGUITools.soundVolume = 1f;
 			PlayerInfo.soundOn = true;
 			spriteOn.gameObject.SetActiveRecursively(true);

@@ -7,7 +7,7 @@ public class Defeat : IGameState {
 	// Pauses play while the failure window is shown.
 	public void OnEnter() {
 		Time.timeScale = 0;
-		Object.Instantiate(Singleton<GameManager>.Instance.prefabs.windowFailure);
+		Object.Instantiate(GameManager.Instance.prefabs.windowFailure);
 	}
 
 	public void OnExit() {

@@ -89,7 +89,7 @@ public class GameManager : Singleton<GameManager>
 
         // Request only when none is pending, so a second request isn't sent while one is
         // outstanding.
-        if (Singleton<GameManager>.Instance.isInterstitialPending() == false)
+        if (isInterstitialPending() == false)
         {
             AdMobAndroid.requestInterstital("YOUR_INTERSTITIAL_AD_UNIT_ID");
             setInterstitialPending(true);
@@ -108,7 +108,7 @@ public class GameManager : Singleton<GameManager>
             // Prevents a second pre-close window from stacking on repeated Escape presses.
             if (!isPreCloseOpen())
             {
-                Instantiate(Singleton<GameManager>.Instance.prefabs.windowPreClose);
+                Instantiate(prefabs.windowPreClose);
                 setPreClose(true);
 
                 // A zero time scale also stalls the 120-second ad timer and the 3-second
@@ -132,7 +132,7 @@ public class GameManager : Singleton<GameManager>
 	
     private void LateUpdate()
     {
-        if (Singleton<GameManager>.Instance.isInterstitialPending() == true)
+        if (isInterstitialPending() == true)
         {
             // The ad is shown on the first frame it is ready; clearing the flag ends any loading
             // wait early.
@@ -183,13 +183,13 @@ public class GameManager : Singleton<GameManager>
 
     public void LoadLevel(int levelIndex)
     {
-        Singleton<GameManager>.Instance.currentLevelIndex = levelIndex;
+        currentLevelIndex = levelIndex;
         StartCoroutine(LoadLevelRoutine());
     }
 
     void startFullScreenTimer()
     {
-        if (Singleton<GameManager>.Instance.isInterstitialPending() == false)
+        if (isInterstitialPending() == false)
         {
             AdMobAndroid.requestInterstital("YOUR_INTERSTITIAL_AD_UNIT_ID");
             setInterstitialPending(true);
@@ -211,10 +211,10 @@ public class GameManager : Singleton<GameManager>
         acumWheelRotation = 0f;
 
         // Works out to 200 × index + 100: level 1 gets 300, level 2 gets 500, level 3 gets 700.
-        currentTime =  Singleton<GameManager>.Instance.currentLevelIndex * 300 - 100 * (Singleton<GameManager>.Instance.currentLevelIndex-1);
+        currentTime =  currentLevelIndex * 300 - 100 * (currentLevelIndex-1);
         //Increment the number of the automatic boxes
         //level1=3, level2=6, level3=9...
-        currentLevel = Singleton<GameManager>.Instance.currentLevelIndex * 3;
+        currentLevel = currentLevelIndex * 3;
 
 
 
@@ -233,7 +233,7 @@ public class GameManager : Singleton<GameManager>
         }
 
         // The scene name pads the index to three digits: index 7 loads "Level007".
-        AsyncOperation  asyncOperation  = Application.LoadLevelAdditiveAsync( "Level" + Singleton<GameManager>.Instance.currentLevelIndex.ToString("000") );
+        AsyncOperation  asyncOperation  = Application.LoadLevelAdditiveAsync( "Level" + currentLevelIndex.ToString("000") );
         float           loadingTime     = 0f;
         do
         {

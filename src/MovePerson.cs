@@ -41,7 +41,7 @@ public class MovePerson : MonoBehaviour {
 				transform.gameObject.SetActive(false);
 				transform.parent = null;
 				state = "done";
-				Singleton<GameManager>.Instance.SetCurrentLevel(Singleton<GameManager>.Instance.GetCurrentLevel() - 1);
+				GameManager.Instance.SetCurrentLevel(GameManager.Instance.GetCurrentLevel() - 1);
 			}
 		}
 	}

@@ -6,7 +6,7 @@ public class SoundManager : Singleton<SoundManager> {
 	/// Plays the named clip from an AudioSource on obj; silent while the game's sound is off.
 	/// </summary>
 	public void PlaySound(string name, GameObject obj) {
-		if (Singleton<GameManager>.Instance.soundVolume == 0f) {
+		if (GameManager.Instance.soundVolume == 0f) {
 			return;
 		}
 		AudioSource source = obj.GetComponent<AudioSource>();

@@ -5,14 +5,14 @@ public class Timer : MonoBehaviour {
 	float totalTime;
 	void Start () {	
 		this.myLabel = GetComponent<UILabel>();
-		totalTime = Singleton<GameManager>.Instance.GetCurrentTime();
+		totalTime = GameManager.Instance.GetCurrentTime();
 	}
 	
 	void Update () {
 		// Counts remaining time down each frame; the label shows elapsed time minus one, e.g.
 		// total 60, remaining 45.3 gives "14".
-		Singleton<GameManager>.Instance.SetCurrentTime(Singleton<GameManager>.Instance.GetCurrentTime() - Time.deltaTime);
-		string stringTime = (totalTime - Singleton<GameManager>.Instance.GetCurrentTime()-1f).ToString("0");		
+		GameManager.Instance.SetCurrentTime(GameManager.Instance.GetCurrentTime() - Time.deltaTime);
+		string stringTime = (totalTime - GameManager.Instance.GetCurrentTime()-1f).ToString("0");		
 		this.myLabel.text = "Time:" + stringTime + "/" + totalTime;
 	}
 }

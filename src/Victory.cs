@@ -8,24 +8,24 @@ public class Victory : IGameState {
     }
 	
     public void OnEnter() {	
-		GoogleAnalytics.instance.LogScreen("Victory level " + (Singleton<GameManager>.Instance.currentLevelIndex -1));
+		GoogleAnalytics.instance.LogScreen("Victory level " + (GameManager.Instance.currentLevelIndex -1));
 
 		// Pauses play while the window is shown; OnExit sets the time scale back to 1.
 		Time.timeScale = 0;
 		GameObject win;
 		
-		if (Singleton<GameManager>.Instance.currentLevelIndex < 3) {	
-			win = Object.Instantiate(Singleton<GameManager>.Instance.prefabs.windowVictory) as GameObject;
+		if (GameManager.Instance.currentLevelIndex < 3) {	
+			win = Object.Instantiate(GameManager.Instance.prefabs.windowVictory) as GameObject;
 		} else {
-			win = Object.Instantiate(Singleton<GameManager>.Instance.prefabs.windowEndGame) as GameObject;
+			win = Object.Instantiate(GameManager.Instance.prefabs.windowEndGame) as GameObject;
 		}	
 		SoundManager.Instance.StopLoopedSound();
 		SoundManager.Instance.PlaySound("sfx_cheering", win);
 
 		// The pending flag stops a second interstitial request while one is still outstanding.
-		if (!Singleton<GameManager>.Instance.isInterstitialPending()) {
+		if (!GameManager.Instance.isInterstitialPending()) {
 			AdMobAndroid.requestInterstital("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
-			Singleton<GameManager>.Instance.setInterstitialPending(true);
+			GameManager.Instance.setInterstitialPending(true);
 		}
 
     }	

@@ -9,9 +9,9 @@ public class WindowVictory : Window {
     {
         AdMobAndroid.createBanner("YOUR_BANNER_AD_UNIT_ID", AdMobAndroidAd.BANNER, AdMobAdPlacement.BOTTOM_CENTER);
 
-        if(PlayerInfo.rateMeShown == false && Singleton<GameManager>.Instance.currentLevelIndex == 2)
+        if(PlayerInfo.rateMeShown == false && GameManager.Instance.currentLevelIndex == 2)
         {
-            Instantiate(Singleton<GameManager>.Instance.prefabs.popUpRateMe);
+            Instantiate(GameManager.Instance.prefabs.popUpRateMe);
             // Saved at once so the rating popup appears only once, after winning level 2.
             PlayerInfo.rateMeShown = true;
             PlayerInfo.SaveValues();

@@ -24,7 +24,7 @@ public abstract class GameTest {
 		foreach (string command in commands) Program.Run(command);
 	}
 
-	protected static GameManager Game { get { return Singleton<GameManager>.Instance; } }
+	protected static GameManager Game { get { return GameManager.Instance; } }
 	protected static string State { get { return Game.stateManager.GetCurrentState().GetType().Name; } }
 	protected static GameObject Find(string name) { return Host.objects.FirstOrDefault(g => g.name == name); }
 	protected static T Get<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
