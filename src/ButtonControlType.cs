@@ -19,7 +19,7 @@ public class ButtonControlType : MonoBehaviour {
 			// Any other buttonType ignores the press. The window closes half a second after the
 			// choice is stored.
 			if(buttonType == "tilt" || buttonType == "buttons") {
-				BikeScript.isTiltControl = (buttonType == "tilt") ? true : false;	
+				BikeScript.isTiltControl = buttonType == "tilt";	
 				if (parentWindow) {
 					Destroy(parentWindow, 0.5f);
 				}

@@ -8,8 +8,8 @@ public class ButtonSound : MonoBehaviour {
 	public AudioSource sirenAS;
 	
 	void Start () {
-		bikeAS = GameObject.FindGameObjectWithTag("BIKE").GetComponent(typeof(AudioSource)) as AudioSource;
-		sirenAS = GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(AudioSource)) as AudioSource;
+		bikeAS = GameObject.FindGameObjectWithTag("BIKE").GetComponent<AudioSource>();
+		sirenAS = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>();
 		
 		// The sources are muted only when saved sound is off; with sound on their mute state is
 		// left as found.
