@@ -11,7 +11,7 @@ public class levelCount : MonoBehaviour {
 	void Update () {
 		// The count is capped at totalLevels, e.g. 5 captured at start and current 3 shows "3/5".
 		int total = totalLevels - GameManager.Instance.GetCurrentLevel() + 1;
-		string stringTime = (total < totalLevels) ? total.ToString("0") : totalLevels.ToString("0");		
-		this.myLabel.text = "Levels:" + stringTime + "/" + totalLevels;
+		string stringCount = (total < totalLevels) ? total.ToString("0") : totalLevels.ToString("0");		
+		this.myLabel.text = "Levels:" + stringCount + "/" + totalLevels;
 	}
 }
